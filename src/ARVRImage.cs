@@ -88,10 +88,11 @@ namespace PlusService
             ///
             /// 文件的格式收入
             /// 
-            Image imageFile = Image.FromFile(inpath);
+            // Read from a copy in memory, so the input file is not held open and may be the output.
+            Image imageFile = Image.FromStream(new MemoryStream(File.ReadAllBytes(inpath)));
 
 
-            // Only Save is guarded; a failure in Image.FromFile escapes as an exception instead of
+            // Only Save is guarded; a failure in reading the image escapes as an exception instead of
             // a Show result.
             try
             {
@@ -104,6 +105,10 @@ namespace PlusService
             catch
             {
                 return EndingBox.Show("格式转换不成功");
+            }
+            finally
+            {
+                imageFile.Dispose();
             }
             ///
             /// （3结束）  

@@ -43,6 +43,7 @@ namespace PlusService
                         {
                         }
                     }
+                    pro.Dispose();
                 }
             }
             catch(Exception ex)
